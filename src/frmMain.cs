@@ -406,14 +406,12 @@ namespace TI
 
                     automat1 = null;
                 }
-
-
-
-                if (automat1 != null && automat2 != null)
-                    btnNasobit.Enabled = true;
-                else
-                    btnNasobit.Enabled = false;
             }
+
+            if (automat1 != null && automat2 != null)
+                btnNasobit.Enabled = true;
+            else
+                btnNasobit.Enabled = false;
         }
 
         private void btnProchazet2_Click(object sender, EventArgs e)
