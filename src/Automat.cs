@@ -38,12 +38,12 @@ namespace TI
             if (content == null) throw new ERR_File();
 
             // vyzobneme nazev automatu
-            Nazev = content.Data[0].Substring(2);
+            Nazev = content.Data[1].Substring(1);
 
             // najdeme "==="
             input = new List<string>(content.Data);
             input.RemoveRange(0, 2); // vyhodime ".ti" a ".jmeno"
-            if (content.Data[0] != ">>>")
+            if (input[0] != ">>>")
                 throw new ERR_File();
 
             // obstaravame nabidku automatu
@@ -108,10 +108,10 @@ namespace TI
                                 // jo? Tak se vejdi do pravidla
                                 ZapisPravidel pom = Pravidla.Find(x => x.NazevVeZleva == line.Substring(0, line.IndexOf(' ')));
                                 // odstran to z listu
-                                Pravidla.RemoveAt(Pravidla.IndexOf(pom));
+                                Pravidla.RemoveAt(zaciname = Pravidla.IndexOf(pom));
                                 // vytvor mi nove
                                 pom.Radky.Add(line.Substring((line.IndexOf(' ') + 1)));
-                                // v seznamu zaevi, kde je prazdny. Muzeme? Muzeme :)
+                                // a vratime ho na jeho misto v seznamu
                                 Pravidla.Insert(zaciname, pom);
                             }
                             else
@@ -124,8 +124,8 @@ namespace TI
                                 // ale chybi stav, musime doplnit!
                                 tmp.Radky.Add(line.Substring((line.IndexOf(' ') + 1)));
 
-                                // a vratime to na misto
-                                Pravidla.Insert(kde, tmp);
+                                // a pridame ho na konec, aby pravidla sla v poradi souboru
+                                Pravidla.Add(tmp);
                             }
                         }
                         break;
@@ -317,7 +317,7 @@ namespace TI
 
                     // test nazev automatu
                     line = _streamReader.ReadLine();
-                    if (line[0] != '.')
+                    if (line == null || line[0] != '.')
                         goto end_of_file;
 
                     // test vystupni symboly
@@ -330,6 +330,8 @@ namespace TI
                     while (true)
                     {
                         line = _streamReader.ReadLine();
+                        if (line == null)
+                            goto end_of_file;
 
                         if(line == "<<<")
                         {

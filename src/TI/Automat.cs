@@ -74,7 +74,7 @@ namespace TI
                 {
                     //text načítaný ze souboru
                     string text="";
-                    while ((text = odstranKomentare(reader.ReadLine())).Length == 0) ;
+                    while ((text = odstranKomentare(reader.ReadLine())).Length == 0 && !reader.EndOfStream) ;
 
                     //zpracuje data na základě pořadí položky
                     switch (po_sobe)
@@ -127,8 +127,9 @@ namespace TI
                             break;
                         case 6:
                             //Načtení koncových stavů
-                            //první znak je počet koncových stavů
-                            pocet_vystupu = int.Parse(text.Substring(0, 1));
+                            //první číslo je počet koncových stavů
+                            int cislic = text.TakeWhile(char.IsDigit).Count();
+                            pocet_vystupu = int.Parse(text.Substring(0, cislic));
 
                             //inicializace pole koncových stavů
                             koncove_stavy = new char[pocet_vystupu];
@@ -137,7 +138,7 @@ namespace TI
                             int i = 0;
 
                                 //odebere všechny neplatné znaky a převezme data
-                            foreach (char znak in text.Substring(1).ToCharArray())
+                            foreach (char znak in text.Substring(cislic).ToCharArray())
                             {
                                 if (!znak.Equals(' '))
                                 {

@@ -47,6 +47,15 @@ namespace TI.Tests
             Automat.UlozAutomat(new Automat(vstup), vystup);
 
             Assert.Equal(Radky("DKAR", "2", "2", "A B", "B A", "A", "1 B"), File.ReadAllText(vystup));
+
+            // prázdný řádek a komentář na konci souboru
+            Automat.UlozAutomat(new Automat(Soubor(Prvni + "\n/ konec\n")), vystup);
+            Assert.Equal(Radky("DKAR", "2", "2", "A B", "B A", "A", "1 B"), File.ReadAllText(vystup));
+
+            // deset koncových stavů, jak je zapíše i uložený součin
+            string tabulka = Radky("A B", "A B", "A B", "A B", "A B", "A B", "A B", "A B", "A B", "A B");
+            Automat.UlozAutomat(new Automat(Soubor("DKAR\n10\n2\n" + tabulka + "\nA\n10 A B C D E F G H I J\n")), vystup);
+            Assert.Equal(Radky("DKAR", "10", "2", tabulka, "A", "10 A B C D E F G H I J"), File.ReadAllText(vystup));
         }
 
         [Fact]
