@@ -17,7 +17,7 @@ namespace TI
         private int pocet_vstupu;       //počet prvků ve vstupní abecedě
         private char[,] prechodova_tabulka; //přechodová tabulka
         private char pocatecni_stav;    //počáteční stav
-        private int pocet_vystupu;      //počet koncových stavů
+        private int pocet_koncovych_stavu; //počet koncových stavů
         private char[] koncove_stavy;   //koncové stavy
         private string soubor = ""; //uložiště pro název souboru, pokud je jeden zadán
         private string typ = "";        //typ konečného automatu
@@ -31,16 +31,16 @@ namespace TI
         /// <param name="pocet_vstupu">Počet prvků ve vstupní abecedě</param>
         /// <param name="prechodova_tabulka">Tabulka přechodů</param>
         /// <param name="pocatecni_stav">Počáteční stav automatu</param>
-        /// <param name="pocet_vystupu">Počet koncových  stavů automatu</param>
+        /// <param name="pocet_koncovych_stavu">Počet koncových  stavů automatu</param>
         /// <param name="koncove_stavy">Koncové stavy automatu</param>
-        public Automat(int pocet_stavu, int pocet_vstupu, char[,] prechodova_tabulka, char pocatecni_stav,int pocet_vystupu, char[] koncove_stavy)
+        public Automat(int pocet_stavu, int pocet_vstupu, char[,] prechodova_tabulka, char pocatecni_stav,int pocet_koncovych_stavu, char[] koncove_stavy)
         {
             typ = TYP;
             this.pocet_stavu = pocet_stavu;
             this.pocet_vstupu = pocet_vstupu;
             this.prechodova_tabulka = prechodova_tabulka;
             this.pocatecni_stav = pocatecni_stav;
-            this.pocet_vystupu = pocet_vystupu;
+            this.pocet_koncovych_stavu = pocet_koncovych_stavu;
             this.koncove_stavy = koncove_stavy;
         }
 
@@ -69,7 +69,7 @@ namespace TI
             try
             {
                 //pořadí právě načítané položky souboru
-                int po_sobe = 1;
+                int poradi = 1;
                 while (!reader.EndOfStream)
                 {
                     //text načítaný ze souboru
@@ -77,7 +77,7 @@ namespace TI
                     while ((text = odstranKomentare(reader.ReadLine())).Length == 0 && !reader.EndOfStream) ;
 
                     //zpracuje data na základě pořadí položky
-                    switch (po_sobe)
+                    switch (poradi)
                     {
                         case 1:
                             //typ konečného automatu
@@ -129,10 +129,10 @@ namespace TI
                             //Načtení koncových stavů
                             //první číslo je počet koncových stavů
                             int cislic = text.TakeWhile(char.IsDigit).Count();
-                            pocet_vystupu = int.Parse(text.Substring(0, cislic));
+                            pocet_koncovych_stavu = int.Parse(text.Substring(0, cislic));
 
                             //inicializace pole koncových stavů
-                            koncove_stavy = new char[pocet_vystupu];
+                            koncove_stavy = new char[pocet_koncovych_stavu];
 
                             //indexovací proměná pro načítání písmen koncových stavů
                             int i = 0;
@@ -151,7 +151,7 @@ namespace TI
                             break;
 
                     }
-                    po_sobe++;
+                    poradi++;
 
 
 
@@ -267,7 +267,7 @@ namespace TI
                 //přidá aktuální stav do fronty
                 fronta.Enqueue(aktualni_stav);
                 vyskytuje.Add(aktualni_stav);
-                string aktualni_stav_konts = aktualni_stav;
+                string pocatecni_stav_souc = aktualni_stav;
 
                 do
                 {
@@ -348,10 +348,10 @@ namespace TI
                                 }
                             }
 
-                            //aktualizuje se aktuální stav
-                            if (aktualni_stav_konts == getPismeno(i).ToString() + getPismeno(j).ToString())
+                            //aktualizuje se počáteční stav
+                            if (pocatecni_stav_souc == getPismeno(i).ToString() + getPismeno(j).ToString())
                             {
-                                aktualni_stav_konts = getPismeno(indexer).ToString();
+                                pocatecni_stav_souc = getPismeno(indexer).ToString();
 
                             }
 
@@ -396,7 +396,7 @@ namespace TI
                     }
                 }
 
-                return new Automat(pole_souc.GetLength(0), pocet_vstupu, pole_souc, aktualni_stav_konts.ToCharArray()[0], koncove_stavy_souc.Count, koncove_stavy_souc.ToArray());
+                return new Automat(pole_souc.GetLength(0), pocet_vstupu, pole_souc, pocatecni_stav_souc.ToCharArray()[0], koncove_stavy_souc.Count, koncove_stavy_souc.ToArray());
             }
             catch (Exception e)
             {
@@ -434,8 +434,8 @@ namespace TI
             }
 
             writer.WriteLine(automat.pocatecni_stav);
-            writer.Write(automat.pocet_vystupu);
-             for(int j = 0;j<automat.pocet_vystupu;j++)
+            writer.Write(automat.pocet_koncovych_stavu);
+             for(int j = 0;j<automat.pocet_koncovych_stavu;j++)
             {
                 writer.Write(' ');
                 writer.Write( automat.koncove_stavy[j]);
@@ -447,21 +447,21 @@ namespace TI
         }
 
 
-        private static int getPrvni(string tmp)
+        private static int getPrvni(string stav)
         {
-            return tmp.ToCharArray()[0] - 65;
+            return stav[0] - 'A';
            
         }
 
-        private static int getDruhy(string tmp)
+        private static int getDruhy(string stav)
         {
-            return tmp.ToCharArray()[1] - 65;
+            return stav[1] - 'A';
            
         }
 
-        private static char getPismeno(int tmp)
+        private static char getPismeno(int index)
         {
-            return (char)(tmp + 65);
+            return (char)('A' + index);
            
         }
 
