@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Collections;
 
 namespace TI
 {
@@ -57,10 +56,6 @@ namespace TI
 
         }
 
-        ~Automat()
-        {
-        }
-
         /// <summary>
         /// Přečte soubor a převezme data.
         /// </summary>
@@ -73,7 +68,7 @@ namespace TI
                 while (!reader.EndOfStream)
                 {
                     //text načítaný ze souboru
-                    string text="";
+                    string text;
                     while ((text = odstranKomentare(reader.ReadLine())).Length == 0 && !reader.EndOfStream) ;
 
                     //zpracuje data na základě pořadí položky
@@ -102,7 +97,7 @@ namespace TI
                                 int l = 0;
 
                                 //odebere všechny neplatné znaky a převezme data
-                                foreach (char znak in text.ToCharArray())
+                                foreach (char znak in text)
                                 {
                                     if (!znak.Equals(' '))
                                     {
@@ -123,7 +118,7 @@ namespace TI
                             break;
                         case 5:
                             //počáteční stav
-                            pocatecni_stav = text.ToCharArray()[0];
+                            pocatecni_stav = text[0];
                             break;
                         case 6:
                             //Načtení koncových stavů
@@ -138,7 +133,7 @@ namespace TI
                             int i = 0;
 
                                 //odebere všechny neplatné znaky a převezme data
-                            foreach (char znak in text.Substring(cislic).ToCharArray())
+                            foreach (char znak in text.Substring(cislic))
                             {
                                 if (!znak.Equals(' '))
                                 {
@@ -161,7 +156,7 @@ namespace TI
                 reader.Dispose();
                 
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw new FormatException("Nesprávný formát TI souboru");
             }
@@ -195,7 +190,7 @@ namespace TI
             {
                 reader = new System.IO.StreamReader(soubor);
             }
-            catch (System.IO.IOException e)
+            catch (System.IO.IOException)
             {
                 return false;
             }
@@ -241,14 +236,14 @@ namespace TI
                 string[,][] prechodova = new string[prvni.pocet_stavu, druhy.pocet_stavu][];
 
                 //FRONTA
-                Queue fronta = new Queue();
+                Queue<string> fronta = new Queue<string>();
                 List<string> vyskytuje = new List<string>();
 
                 //počet stavů nového automatu
                 int pocet_stavu_souc = 0;
 
                 //nastaví aktuální stav
-                string aktualni_stav = (prvni.pocatecni_stav.ToString() + druhy.pocatecni_stav.ToString());
+                string aktualni_stav = prvni.pocatecni_stav.ToString() + druhy.pocatecni_stav.ToString();
 
                 int pocet_vstupu;
                 //pro přechodovou abecedu vybere menší prvek 
@@ -272,7 +267,7 @@ namespace TI
                 do
                 {
                     //vytáhne stav z fronty a uloží ho jako aktuální
-                    aktualni_stav = fronta.Dequeue().ToString();
+                    aktualni_stav = fronta.Dequeue();
 
                     //nastaví pole na velikost součinové vstupní abecedy
                     string[] vstupni_stavy = new string[pocet_vstupu];
@@ -388,7 +383,7 @@ namespace TI
                             //převezme jednotlivé vstupy
                             for (int k = 0; k < pocet_vstupu; k++)
                             {
-                                pole_souc[indexer, k] = prechodova[i, j][k].ToCharArray()[0];
+                                pole_souc[indexer, k] = prechodova[i, j][k][0];
                             }
 
                             indexer++;
@@ -396,9 +391,9 @@ namespace TI
                     }
                 }
 
-                return new Automat(pole_souc.GetLength(0), pocet_vstupu, pole_souc, pocatecni_stav_souc.ToCharArray()[0], koncove_stavy_souc.Count, koncove_stavy_souc.ToArray());
+                return new Automat(pole_souc.GetLength(0), pocet_vstupu, pole_souc, pocatecni_stav_souc[0], koncove_stavy_souc.Count, koncove_stavy_souc.ToArray());
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw new FormatException("Nesprávný formát TI souboru");
             }
