@@ -19,7 +19,7 @@ namespace TI
         private PictureBox pbSoubor2;
         private ImageList imageList;
         private Label lblSoubor1;
-        private Label label1;
+        private Label lblSoubor2;
         private Button btnNasobit;
         private ToolStripStatusLabel StatusLabel;
         private Button btnUlozit;
@@ -81,7 +81,7 @@ namespace TI
             pbSoubor2 = new PictureBox();
             imageList = new ImageList(components);
             lblSoubor1 = new Label();
-            label1 = new Label();
+            lblSoubor2 = new Label();
             btnNasobit = new Button();
             btnUlozit = new Button();
             saveFile = new SaveFileDialog();
@@ -296,13 +296,13 @@ namespace TI
             lblSoubor1.TabIndex = 8;
             lblSoubor1.Text = "Soubor 1:";
             // 
-            // label1
+            // lblSoubor2
             // 
-            label1.Location = new Point(12, 40);
-            label1.Name = "label1";
-            label1.Size = new Size(56, 20);
-            label1.TabIndex = 9;
-            label1.Text = "Soubor 2:";
+            lblSoubor2.Location = new Point(12, 40);
+            lblSoubor2.Name = "lblSoubor2";
+            lblSoubor2.Size = new Size(56, 20);
+            lblSoubor2.TabIndex = 9;
+            lblSoubor2.Text = "Soubor 2:";
             // 
             // btnNasobit
             // 
@@ -341,7 +341,7 @@ namespace TI
             ClientSize = new Size(492, 114);
             Controls.Add(btnUlozit);
             Controls.Add(btnNasobit);
-            Controls.Add(label1);
+            Controls.Add(lblSoubor2);
             Controls.Add(lblSoubor1);
             Controls.Add(pbSoubor2);
             Controls.Add(pbSoubor1);
@@ -609,10 +609,10 @@ namespace TI
 
         private void tbSoubor_DragDrop(object sender, DragEventArgs e)
         {
-            string[] formats = (string[])e.Data.GetData(DataFormats.FileDrop, false);
+            string[] soubory = (string[])e.Data.GetData(DataFormats.FileDrop, false);
 
             // is present format FileDrop?
-            (sender as TextBox).Text = formats[0];
+            (sender as TextBox).Text = soubory[0];
         }
     }
 }
