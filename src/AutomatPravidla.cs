@@ -48,12 +48,12 @@ namespace TI
 
             // obstaravame nabidku automatu
             Nabidka = new List<ZapisNabidky>();
-            int hook = 0; // kam dal ukazujeme:
+            int cast = 0; // kam dal ukazujeme:
                           // 0 = nabidka, 1 = pravidla
             // precteme jednotlive radky:
             foreach (string line in input)
             {
-                switch (hook)
+                switch (cast)
                 {
                     // pouze nabidka
                     case 0:
@@ -78,7 +78,7 @@ namespace TI
                         else
                             // stoupneme na dalsi polozku
                             if (line[0] == '<')
-                            hook++;
+                            cast++;
                         break;
                     // pouze pravidla
                     case 1:
@@ -186,57 +186,57 @@ namespace TI
                     {
                         foreach (string pravidlo2 in automat2.Pravidla[j].Radky)
                         {
-                            string[] pravidlo11 = pravidlo1.Split(' ');
-                            string[] pravidlo22 = pravidlo2.Split(' ');
+                            string[] casti1 = pravidlo1.Split(' ');
+                            string[] casti2 = pravidlo2.Split(' ');
 
                             if (automat1.Nabidka[i].Vsebe.HasValue)
                             {
-                                if (pravidlo22.Length == 3)
+                                if (casti2.Length == 3)
                                 {
-                                    result.Pravidla[result.Pravidla.Count - 1].Radky.Add(pravidlo11[0] + "-" + pravidlo22[0] + " " + pravidlo11[automat1.Nabidka[i].Vsebe.Value] + " " + pravidlo22[1] + "-" + pravidlo22[2]);
+                                    result.Pravidla[result.Pravidla.Count - 1].Radky.Add(casti1[0] + "-" + casti2[0] + " " + casti1[automat1.Nabidka[i].Vsebe.Value] + " " + casti2[1] + "-" + casti2[2]);
                                 }
                                 else
                                 {
-                                    result.Pravidla[result.Pravidla.Count - 1].Radky.Add(pravidlo11[0] + "-" + pravidlo22[0] + " " + pravidlo11[automat1.Nabidka[i].Vsebe.Value] + " " + pravidlo22[1]);
+                                    result.Pravidla[result.Pravidla.Count - 1].Radky.Add(casti1[0] + "-" + casti2[0] + " " + casti1[automat1.Nabidka[i].Vsebe.Value] + " " + casti2[1]);
                                 }
                             }
                             else
                             {
-                                if (pravidlo22.Length == 3)
+                                if (casti2.Length == 3)
                                 {
-                                    result.Pravidla[result.Pravidla.Count - 1].Radky.Add(pravidlo11[0] + "-" + pravidlo22[0] + " " + pravidlo11[0] + "-" + pravidlo22[2]);
+                                    result.Pravidla[result.Pravidla.Count - 1].Radky.Add(casti1[0] + "-" + casti2[0] + " " + casti1[0] + "-" + casti2[2]);
                                 }
                                 else
                                 {
-                                    result.Pravidla[result.Pravidla.Count - 1].Radky.Add(pravidlo11[0] + "-" + pravidlo22[0] + " " + pravidlo11[0]);
+                                    result.Pravidla[result.Pravidla.Count - 1].Radky.Add(casti1[0] + "-" + casti2[0] + " " + casti1[0]);
                                 }
                             }
                         }
                     }
 
 
-                    foreach(string pravidlo22 in automat2.Pravidla[j].Radky)
+                    foreach(string pravidlo2 in automat2.Pravidla[j].Radky)
                     {
-                        string[] prav22 = pravidlo22.Split(' ');
+                        string[] casti2 = pravidlo2.Split(' ');
 
 
                         if (automat2.Nabidka[j].Vsebe.HasValue)
                         {
-                            if(prav22.Length == 3)
+                            if(casti2.Length == 3)
                             {
-                                result.Pravidla[result.Pravidla.Count - 1].Radky.Add(result.Pravidla[result.Pravidla.Count-1].NazevVeZleva + " "+ prav22[automat2.Nabidka[j].Vsebe.Value] + " "+ prav22[1] + "-" + prav22[2]);
+                                result.Pravidla[result.Pravidla.Count - 1].Radky.Add(result.Pravidla[result.Pravidla.Count-1].NazevVeZleva + " "+ casti2[automat2.Nabidka[j].Vsebe.Value] + " "+ casti2[1] + "-" + casti2[2]);
                             }
                             else
                             {
-                                result.Pravidla[result.Pravidla.Count-1].Radky.Add(result.Pravidla[result.Pravidla.Count-1].NazevVeZleva + " " + prav22[automat2.Nabidka[j].Vsebe.Value] + " " + prav22[1]);
+                                result.Pravidla[result.Pravidla.Count-1].Radky.Add(result.Pravidla[result.Pravidla.Count-1].NazevVeZleva + " " + casti2[automat2.Nabidka[j].Vsebe.Value] + " " + casti2[1]);
                             }
                         }
                         else
                         {
 
-                            if(prav22.Length == 3)
+                            if(casti2.Length == 3)
                             {
-                                result.Pravidla[result.Pravidla.Count-1].Radky.Add(result.Pravidla[result.Pravidla.Count-1].NazevVeZleva + " " + result.Pravidla[result.Pravidla.Count-1].NazevVeZleva + "-" + prav22[2]);
+                                result.Pravidla[result.Pravidla.Count-1].Radky.Add(result.Pravidla[result.Pravidla.Count-1].NazevVeZleva + " " + result.Pravidla[result.Pravidla.Count-1].NazevVeZleva + "-" + casti2[2]);
                             }
                             else
                             {
@@ -303,25 +303,25 @@ namespace TI
                 // file exist
 
                 char[] delimiterChars = { '.', ' ', '>', '<', '#' };
-                bool corrects = false;
+                bool correct = false;
                 // create of object stream reader
-                using (System.IO.StreamReader _streamReader = new System.IO.StreamReader(fileName))
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(fileName))
                 {
 
 
                     // test valid start of file
                     // test of correct signature .ti
-                    string line = _streamReader.ReadLine();
+                    string line = reader.ReadLine();
                     if (line != ".ti")
                         goto end_of_file;
 
                     // test nazev automatu
-                    line = _streamReader.ReadLine();
+                    line = reader.ReadLine();
                     if (line == null || line[0] != '.')
                         goto end_of_file;
 
                     // test vystupni symboly
-                    line = _streamReader.ReadLine();
+                    line = reader.ReadLine();
                     if(line != ">>>")
                         goto end_of_file;
 
@@ -329,7 +329,7 @@ namespace TI
 
                     while (true)
                     {
-                        line = _streamReader.ReadLine();
+                        line = reader.ReadLine();
                         if (line == null)
                             goto end_of_file;
 
@@ -358,14 +358,14 @@ namespace TI
                         }
                     }
 
-                    int number_of_stav = listStav.Count;
+                    int pocetStavu = listStav.Count;
 
                     // test pravidla
-                    while ((line = _streamReader.ReadLine()) != null)
+                    while ((line = reader.ReadLine()) != null)
                     {
                         string[] words = line.Split(delimiterChars);
 
-                        if (words.Length != number_of_stav + 2)
+                        if (words.Length != pocetStavu + 2)
                             goto end_of_file;
                         
 
@@ -381,10 +381,10 @@ namespace TI
                     }
                 }
 
-                corrects = true;
+                correct = true;
 
             end_of_file:
-                return corrects;
+                return correct;
             }
 
         }
