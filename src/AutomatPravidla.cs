@@ -48,12 +48,12 @@ namespace TI
 
             // obstaravame nabidku automatu
             Nabidka = new List<ZapisNabidky>();
-            int cast = 0; // kam dal ukazujeme:
+            int sekce = 0; // kam dal ukazujeme:
                           // 0 = nabidka, 1 = pravidla
             // precteme jednotlive radky:
             foreach (string line in input)
             {
-                switch (cast)
+                switch (sekce)
                 {
                     // pouze nabidka
                     case 0:
@@ -78,7 +78,7 @@ namespace TI
                         else
                             // stoupneme na dalsi polozku
                             if (line[0] == '<')
-                            cast++;
+                            sekce++;
                         break;
                     // pouze pravidla
                     case 1:
